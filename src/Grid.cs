@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Cell coordinate on the fog grid. Its flat index is z * xNum + x.
+/// </summary>
+public class Grid
+{
+    public int x;
+    public int z;
+
+    public Grid(int a, int b)
+    {
+        this.x = a;
+        this.z = b;
+    }
+}

@@ -1,0 +1,11 @@
+using Photon.Realtime;
+
+namespace Weltelio
+{
+    /// <summary>
+    /// Subclass of SupportLogger with no added members.
+    /// </summary>
+    public class asd : SupportLogger
+    {
+    }
+}
