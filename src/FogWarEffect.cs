@@ -22,6 +22,7 @@ public class FogWarEffect : MonoBehaviour
         worldToFogWar.m12 = 2f / zSize;
         worldToFogWar.m13 = pos.z * 2 / zSize;
         worldToFogWar.m33 = 1f;
+        material.SetMatrix("_WorldToFogWar", worldToFogWar);
     }
 
     // Update is called once per frame

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.TextureWrapMode.
+namespace UnityEngine
+{
+    public enum TextureWrapMode
+    {
+        Clamp,
+    }
+}
