@@ -52,8 +52,9 @@ public class AdvanceCalcFog : SimpleCalcFog
             enqueue(grid.x, grid.z + 1, x, z, radius);
 
             // Neighbours are queued before this test, so the flood carries on past blocked cells.
-            // Cells behind an obstacle are still reached but stay unflagged.
-            if (checkCanGoForward(grid, x, z))
+            // Cells behind an obstacle are still reached but stay unflagged. The viewer's own cell
+            // needs no line-of-sight test.
+            if ((grid.x == x && grid.z == z) || checkCanGoForward(grid, x, z))
             {
                 FogOfWarGrid.inst.fogTextrue.setFlag(grid.x, grid.z);
             }

@@ -25,6 +25,7 @@ public class FogCharacter : MonoBehaviour
         viewobj = new viewerObj();
         viewobj.radius = this.radius;
         viewobj.tr = transform;
+        viewobj.pos = transform.position;
     }
 
     public void SetRadius(float value)

@@ -10,13 +10,13 @@ public class SimpleCalcFog
     {
         int dGrid = Mathf.RoundToInt(radius / FogOfWarGrid.inst.gridSize);
         int dGridZ = Mathf.RoundToInt(radius / FogOfWarGrid.inst.gridSize);
-        // Ceil rounds up, so a viewer 2.3 cells from startPos counts as cell 3.
-        int centerX = (int)Mathf.CeilToInt((pos.x - FogOfWarGrid.inst.startPos.x) / FogOfWarGrid.inst.gridSize);
-        int centerZ = (int)Mathf.CeilToInt((pos.z - FogOfWarGrid.inst.startPos.z) / FogOfWarGrid.inst.gridSize);
+        // Floor, as FogOfWarGrid.getGirdByPos, so a viewer 2.3 cells from startPos counts as cell 2.
+        int centerX = (int)Mathf.FloorToInt((pos.x - FogOfWarGrid.inst.startPos.x) / FogOfWarGrid.inst.gridSize);
+        int centerZ = (int)Mathf.FloorToInt((pos.z - FogOfWarGrid.inst.startPos.z) / FogOfWarGrid.inst.gridSize);
         int startX = Mathf.Max(0, centerX - dGrid);
         int startZ = Mathf.Max(0, centerZ - dGridZ);
-        int endX = Mathf.Min(FogOfWarGrid.inst.xNum, centerX + dGrid);
-        int endZ = Mathf.Min(FogOfWarGrid.inst.zNum, centerZ + dGridZ);
+        int endX = Mathf.Min(FogOfWarGrid.inst.xNum - 1, centerX + dGrid);
+        int endZ = Mathf.Min(FogOfWarGrid.inst.zNum - 1, centerZ + dGridZ);
         float r = radius / FogOfWarGrid.inst.gridSize;
         r *= r;
         for (int i = startX; i <= endX; i++)

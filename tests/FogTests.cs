@@ -313,4 +313,62 @@ public class FogTests : SceneTest
 
         StepUntil(() => FogScene.Draw().Contains("~~~~~~~..."));
     }
+
+    private static HashSet<(int, int)> Disc(int x, int z, float radius)
+    {
+        var cells = new HashSet<(int, int)>();
+        for (var i = 0; i < 10; i++)
+        {
+            for (var k = 0; k < 10; k++)
+            {
+                if ((i - x) * (i - x) + (k - z) * (k - z) < radius * radius)
+                {
+                    cells.Add((i, k));
+                }
+            }
+        }
+        return cells;
+    }
+
+    [Fact]
+    public void SimpleFogCentresTheDiscOnTheViewersCellAndStopsAtTheLastCell()
+    {
+        FogScene.CreateGrid(10);
+        var calc = new SimpleCalcFog();
+
+        calc.calcFogWar(new Vector3(-0.5f, 0, 0.5f), 2);
+        Assert.Equal(Disc(4, 5, 2), Flagged());
+
+        System.Array.Clear(FogOfWarGrid.inst.fogTextrue.hasArrived, 0, 100);
+        calc.calcFogWar(new Vector3(-0.5f, 0, 0.5f), 1);
+        Assert.Equal(new HashSet<(int, int)> { (4, 5) }, Flagged());
+
+        System.Array.Clear(FogOfWarGrid.inst.fogTextrue.hasArrived, 0, 100);
+        calc.calcFogWar(new Vector3(4.5f, 0, 0.5f), 2);
+        Assert.Equal(Disc(9, 5, 2), Flagged());
+    }
+
+    [Fact]
+    public void AdvancedFogFromTheLastCellStaysInTheGrid()
+    {
+        FogScene.CreateGrid(10);
+
+        new AdvanceCalcFog().calcFogWar(new Vector3(4.5f, 0, 4.5f), 2);
+
+        Assert.Equal(new HashSet<(int, int)> { (9, 9), (8, 9), (7, 9), (9, 8), (8, 8), (9, 7) }, Flagged());
+    }
+
+    [Fact]
+    public void SetRadiusKeepsTheViewerWhereItStands()
+    {
+        Scene();
+        var viewer = Viewer(new Vector3(3, 0, 3), 2);
+        Host.Step(1 / 30f);
+
+        viewer.SetRadius(3);
+        Map.inst.renderNow();
+
+        Assert.True(FogOfWarGrid.inst.fogTextrue.IsVisible(8, 8));
+        Assert.False(FogOfWarGrid.inst.fogTextrue.IsVisible(5, 5));
+    }
 }
