@@ -10,7 +10,7 @@ public static class Program
     {
         if (args.Length > 0 && args[0] == "match")
         {
-            Console.WriteLine("The match comes with src/Weltelio.");
+            MatchScenes.Run();
             return;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -11,10 +12,38 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest : IDisposable
 {
+    protected readonly List<string> Log = new List<string>();
+    protected readonly StringWriter Output = new StringWriter();
+    private MatchScenes _match;
+
     protected SceneTest()
     {
         Host.Reset();
         PlayerPrefs.DeleteAll();
+        GameAnalyticsSDK.GameAnalytics.SentEvents.Clear();
+        Console.SetOut(Output);
+    }
+
+    /// <summary>
+    /// The "Lobby" scene, connected.
+    /// </summary>
+    protected MatchScenes Match()
+    {
+        _match = new MatchScenes(Log.Add);
+        Build.Run(0.1f);
+        return _match;
+    }
+
+    /// <summary>
+    /// The "Game" scene entered from the lobby, its eight mice in the leaderboard.
+    /// </summary>
+    protected GameScene Game()
+    {
+        Match().Lobby.Lobby.ConnectToRoom();
+        Host.Step(1 / 30f);
+        _match.Game.AddMice();
+        Host.Step(1 / 30f);
+        return _match.Game;
     }
 
     public void Dispose()
@@ -30,6 +59,7 @@ public abstract class SceneTest : IDisposable
             {
             }
         }
+        _match?.Dispose();
         Host.Reset();
     }
 

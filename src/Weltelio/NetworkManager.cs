@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using ExitGames.Client.Photon;
 using Photon.Pun;
 using Photon.Realtime;
 using UnityEngine;
@@ -16,7 +17,7 @@ namespace Weltelio
     /// Persistent connection owner: authenticates with device values, reconnects after drops, and
     /// builds the end-of-match table.
     /// </summary>
-    public class NetworkManager : MonoBehaviourPunCallbacks, IConnectionCallbacks
+    public class NetworkManager : MonoBehaviourPunCallbacks, IConnectionCallbacks, IOnEventCallback
     {
         private static NetworkManager _instance;
 
@@ -60,6 +61,7 @@ namespace Weltelio
             // the game scene.
             DontDestroyOnLoad(gameObject);
 
+            PhotonPeer.RegisterType(typeof(Color), (byte)'C', NetworkSerializeColor.Serialize, NetworkSerializeColor.Deserialize);
             Auth();
         }
 
@@ -191,6 +193,14 @@ namespace Weltelio
 
         public void OnCustomAuthenticationFailed(string debugMessage)
         {
+        }
+
+        public void OnEvent(EventData photonEvent)
+        {
+            if (photonEvent.Code == RaiseEvents.VictoryEventCode)
+            {
+                OnGameEnd();
+            }
         }
 
         private void OnApplicationPause(bool pauseStatus)

@@ -123,7 +123,7 @@ namespace UnityEngine
 
         internal GameObject CopyTree(Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(name + "(Clone)");
+            var copy = new GameObject(name);
             copy.layer = layer;
             copy._activeSelf = _activeSelf;
             copy.components.Clear();

@@ -66,6 +66,7 @@ namespace UnityEngine
             var source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new System.Collections.Generic.Dictionary<Object, Object>();
             var copy = source.CopyTree(map);
+            copy.name += "(Clone)";
             copy.transform.SetParent(parent);
             foreach (var pair in map)
             {

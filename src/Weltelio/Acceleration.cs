@@ -1,0 +1,9 @@
+namespace Weltelio
+{
+    /// <summary>
+    /// A booster that speeds its eater up for a while; BustersControllerView shows its timer.
+    /// </summary>
+    public class Acceleration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Weltelio
+{
+    public enum EffectStatusType
+    {
+        Acceleration,
+        IncreaseGrowth,
+        Invulnerability,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Photon.Realtime.CustomAuthenticationType.
+namespace Photon.Realtime
+{
+    public enum CustomAuthenticationType
+    {
+        Custom,
+    }
+}

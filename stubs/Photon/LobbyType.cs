@@ -1,0 +1,8 @@
+// Stand-in for Photon.Realtime.LobbyType.
+namespace Photon.Realtime
+{
+    public enum LobbyType
+    {
+        Default,
+    }
+}
