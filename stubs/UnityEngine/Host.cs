@@ -223,7 +223,7 @@ namespace UnityEngine
                     {
                         field.SetValue(component, "");
                     }
-                    else if (fieldType.IsClass && (fieldType.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(fieldType))
+                    else if (fieldType.IsClass && fieldType.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(fieldType))
                     {
                         field.SetValue(component, Activator.CreateInstance(fieldType));
                     }
