@@ -73,11 +73,12 @@ namespace UnityEngine
                 }
             }
 
-            foreach (var obj in destroyQueue.ToArray())
+            var destroyed = destroyQueue.ToArray();
+            destroyQueue.Clear();
+            foreach (var obj in destroyed)
             {
                 DestroyNow(obj);
             }
-            destroyQueue.Clear();
 
             if (sceneToLoad != null)
             {
