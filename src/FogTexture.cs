@@ -82,7 +82,7 @@ public class FogTexture
                     blurBuff[id] = c;
                 }
             }
-            colorBuff = blurBuff;
+            (colorBuff, blurBuff) = (blurBuff, colorBuff);
         }
 
         //设定色彩最低值为绿色，因为绿色色彩值会作为能见度指标，需为红和绿的最大值

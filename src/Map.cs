@@ -158,10 +158,7 @@ public class Map : MonoBehaviour
         {
             blendTime = 1;
         }
-        else
-        {
-            fogPlaneRender.sharedMaterial.SetFloat("_Blend", blendTime);
-        }
+        fogPlaneRender.sharedMaterial.SetFloat("_Blend", blendTime);
 
         if (state == MapState.blend)
         {

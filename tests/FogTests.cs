@@ -247,11 +247,17 @@ public class FogTests : SceneTest
     public void BlurWeighsTheNeighboursAndRaisesRToG()
     {
         var fog = FogScene.CreateGrid(5).fogTextrue;
-        fog.colorBuff[12].g = 1;
-        fog.colorBuff[0].g = 1;
         fog.colorBuff[4].r = 0.9f;
-
-        fog.blurFog();
+        for (var pass = 0; pass < 2; pass++)
+        {
+            for (var i = 0; i < fog.colorBuff.Length; i++)
+            {
+                fog.colorBuff[i].g = 0;
+            }
+            fog.colorBuff[12].g = 1;
+            fog.colorBuff[0].g = 1;
+            fog.blurFog();
+        }
 
         Assert.Equal(0.2f, fog.colorBuff[12].g, 5);
         Assert.Equal(0.15f, fog.colorBuff[17].g, 5);
@@ -259,6 +265,7 @@ public class FogTests : SceneTest
         Assert.Equal(0.55f, fog.colorBuff[0].g, 5);
         Assert.Equal(fog.colorBuff[12].g, fog.colorBuff[12].r);
         Assert.Equal(0.9f, fog.colorBuff[4].r);
+        Assert.NotSame(fog.colorBuff, fog.blurBuff);
     }
 
     [Fact]
@@ -310,6 +317,8 @@ public class FogTests : SceneTest
         System.Threading.Thread.Sleep(100);
         Host.Step(0.05f);
         Assert.Contains("~~~~...~~~", FogScene.Draw());
+        Host.Step(0.5f);
+        Assert.Equal(1, material.GetFloat("_Blend"));
 
         StepUntil(() => FogScene.Draw().Contains("~~~~~~~..."));
     }
