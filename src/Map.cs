@@ -123,7 +123,10 @@ public class Map : MonoBehaviour
     {
         if (needUpdate)
         {
-            ThreadPool.QueueUserWorkItem(cb, viewList);
+            // The worker gets its own copy of the list, and the map waits in none before the
+            // worker can set updateTexture.
+            state = MapState.none;
+            ThreadPool.QueueUserWorkItem(cb, new List<viewerObj>(viewList));
             needUpdate = false;
             return true;
         }

@@ -113,6 +113,46 @@ public class FogTests : SceneTest
         Assert.True(FogOfWarGrid.inst.fogTextrue.IsVisible(2, 2));
     }
 
+    /// <summary>
+    /// Holds each viewer's pass on the worker until the test lets it go.
+    /// </summary>
+    private class HeldCalcFog : SimpleCalcFog
+    {
+        public readonly System.Threading.SemaphoreSlim Entered = new System.Threading.SemaphoreSlim(0);
+        public readonly System.Threading.SemaphoreSlim Go = new System.Threading.SemaphoreSlim(0);
+
+        public override void calcFogWar(Vector3 pos, float radius)
+        {
+            Entered.Release();
+            Go.Wait();
+            base.calcFogWar(pos, radius);
+        }
+    }
+
+    [Fact]
+    public void ViewerRemovedDuringAPassLeavesTheOthersInIt()
+    {
+        Scene();
+        var first = Viewer(new Vector3(-3, 0, -3), 2);
+        Viewer(new Vector3(3, 0, 3), 2);
+        StepUntil(() => FogOfWarGrid.inst.fogTextrue.IsVisible(2, 2) && FogOfWarGrid.inst.fogTextrue.IsVisible(8, 8));
+        var held = new HeldCalcFog();
+        lock (Map.inst.lockObj)
+        {
+            Map.inst.calcUnit = held;
+        }
+        Map.inst.forceUpdate();
+
+        StepUntil(() => held.Entered.CurrentCount > 0);
+        first.Die();
+        held.Go.Release(2);
+        lock (Map.inst.lockObj)
+        {
+        }
+
+        Assert.True(FogOfWarGrid.inst.fogTextrue.IsVisible(8, 8));
+    }
+
     [Fact]
     public void FogAgentHidesItsRendererInFogAndShowsItInSight()
     {
