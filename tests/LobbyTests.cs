@@ -46,6 +46,21 @@ public class LobbyTests : SceneTest
     }
 
     [Fact]
+    public void DropsWhileRetryingLeaveOneRetryLoop()
+    {
+        Match();
+        for (var i = 0; i < 3; i++)
+        {
+            PhotonNetwork.DropConnection(DisconnectCause.ExceptionOnConnect);
+            Host.Step(1 / 30f);
+        }
+        Build.Run(6);
+
+        Assert.True(PhotonNetwork.IsConnected);
+        Assert.Single(Output.ToString().Split('\n'), l => l.Trim() == "ReconnectIe 1");
+    }
+
+    [Fact]
     public void TimeoutBeforeAnyConnectionFallsBackToConnecting()
     {
         PhotonNetwork.DropConnection(DisconnectCause.ServerTimeout);

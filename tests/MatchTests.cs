@@ -120,6 +120,25 @@ public class MatchTests : SceneTest
     }
 
     [Fact]
+    public void MatchOfTwoFillsTwoRowsAndEndsWithATableOfTwo()
+    {
+        var match = Match();
+        match.Lobby.Lobby.ConnectToRoom();
+        Host.Step(1 / 30f);
+        var game = match.Game;
+        Player.Instance.SetViewIdMouse(game.Mice[0].ViewID);
+        TopPlayersController.Instance.OnAddMouseToGame(game.Mice[0].ViewID, "Player", Color.white);
+        TopPlayersController.Instance.OnAddMouseToGame(game.Mice[1].ViewID, "Bot 2", Color.white);
+        Host.Step(1 / 30f);
+
+        game.Kill(0, 1);
+        Build.Run(0.5f);
+
+        Assert.Equal("1", game.Kills.text);
+        Assert.Equal(new[] { "1 | Player | 1", "2 | Bot 2 | 1", " |  | " }, game.Table.Take(3).Select(Build.Texts));
+    }
+
+    [Fact]
     public void GameEndOfflineGoesStraightToTheLobby()
     {
         Game();

@@ -26,6 +26,7 @@ namespace Weltelio
         private UnityEvent _onConnected;
 
         private bool _rejoin;
+        private bool _reconnecting;
 
         public static NetworkManager Instance
         {
@@ -139,6 +140,12 @@ namespace Weltelio
 
         private IEnumerator ReconnectIe(DisconnectCause cause)
         {
+            // One retry loop at a time: a disconnect while it runs leaves the retries to it.
+            if (_reconnecting)
+            {
+                yield break;
+            }
+            _reconnecting = true;
             var intervalReconnecting = 5f;
 
             Debug.Log("ReconnectIe 1");
@@ -178,6 +185,7 @@ namespace Weltelio
                 }
                 yield return new WaitForSecondsRealtime(intervalReconnecting);
             }
+            _reconnecting = false;
         }
 
         public void OnRegionListReceived(RegionHandler regionHandler)
@@ -286,8 +294,8 @@ namespace Weltelio
                 startIndex -= delta;
             }
 
-            // Assumes at least 7 players; fewer leave a start index or count out of range.
-            var range = sorted.GetRange(startIndex, endIndex - startIndex + 1);
+            // With fewer than 7 players the window runs past the list, and it takes them all.
+            var range = sorted.Skip(startIndex).Take(endIndex - startIndex + 1).ToList();
             callback.Invoke(range);
         }
 

@@ -127,10 +127,13 @@ namespace Weltelio
             // affect the ranking.
             var sortList = list.OrderByDescending(u => u.Scale).ToList();
 
-            // Assumes at least three players; with fewer, indexing the sorted list throws.
-            UpdateActualPlayer(_player1, sortList[0]);
-            UpdateActualPlayer(_player2, sortList[1]);
-            UpdateActualPlayer(_player3, sortList[2]);
+            // With fewer than three players, the rows left over keep what they showed.
+            if (sortList.Count > 0)
+                UpdateActualPlayer(_player1, sortList[0]);
+            if (sortList.Count > 1)
+                UpdateActualPlayer(_player2, sortList[1]);
+            if (sortList.Count > 2)
+                UpdateActualPlayer(_player3, sortList[2]);
 
             foreach(var data in sortList)
             {
