@@ -123,8 +123,8 @@ public class Map : MonoBehaviour
     {
         if (needUpdate)
         {
-            // The worker gets its own copy of the list, and the map waits in none before the
-            // worker can set updateTexture.
+            // The worker gets its own copy of the list. The map waits in none from before the
+            // pass is queued until the worker sets updateTexture.
             state = MapState.none;
             ThreadPool.QueueUserWorkItem(cb, new List<viewerObj>(viewList));
             needUpdate = false;
@@ -173,13 +173,7 @@ public class Map : MonoBehaviour
         }
         else if (state == MapState.updateView)
         {
-            if (calcViewInThread())
-            {
-                // If the worker already switched to updateTexture, that state is kept. Otherwise
-                // the map waits in none until the worker sets it.
-                if (state == MapState.updateView)
-                    state = MapState.none;
-            }
+            calcViewInThread();
             updateInterval = 0;
         }
         else if (state == MapState.updateTexture)
