@@ -7,10 +7,7 @@ public class Config
     }
 
     public static float CameraPadding = 0.5f;
-    /// <summary>
-    /// Equals float.MaxValue.
-    /// </summary>
-    public static float maxNum = 3.4028235E+38f;
+    public static float maxNum = float.MaxValue;
     public static float size = 110.0f;
     public static int gridCellNum = 5;//it's also the frame rate of update dynamic navigation per second
     public static int seaGridNum = 100;//the left right side sea grid per line
