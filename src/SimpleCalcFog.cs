@@ -11,8 +11,8 @@ public class SimpleCalcFog
         int dGrid = Mathf.RoundToInt(radius / FogOfWarGrid.inst.gridSize);
         int dGridZ = Mathf.RoundToInt(radius / FogOfWarGrid.inst.gridSize);
         // Floor, as FogOfWarGrid.getGirdByPos, so a viewer 2.3 cells from startPos counts as cell 2.
-        int centerX = (int)Mathf.FloorToInt((pos.x - FogOfWarGrid.inst.startPos.x) / FogOfWarGrid.inst.gridSize);
-        int centerZ = (int)Mathf.FloorToInt((pos.z - FogOfWarGrid.inst.startPos.z) / FogOfWarGrid.inst.gridSize);
+        int centerX = Mathf.FloorToInt((pos.x - FogOfWarGrid.inst.startPos.x) / FogOfWarGrid.inst.gridSize);
+        int centerZ = Mathf.FloorToInt((pos.z - FogOfWarGrid.inst.startPos.z) / FogOfWarGrid.inst.gridSize);
         int startX = Mathf.Max(0, centerX - dGrid);
         int startZ = Mathf.Max(0, centerZ - dGridZ);
         int endX = Mathf.Min(FogOfWarGrid.inst.xNum - 1, centerX + dGrid);
