@@ -8,9 +8,9 @@ public class Grid
     public int x;
     public int z;
 
-    public Grid(int a, int b)
+    public Grid(int x, int z)
     {
-        this.x = a;
-        this.z = b;
+        this.x = x;
+        this.z = z;
     }
 }
