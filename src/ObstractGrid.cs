@@ -42,14 +42,14 @@ public class ObstractGrid : MonoBehaviour
         float y = transform.position.y;
         Vector3 leftTop = new Vector3(bounds.min.x, y, bounds.max.z);
         Vector3 rightTop = new Vector3(bounds.max.x, y, bounds.max.z);
-        Vector3 RLRB = new Vector3(bounds.min.x, y, bounds.min.z);
+        Vector3 leftBottom = new Vector3(bounds.min.x, y, bounds.min.z);
         Vector3 dir = (rightTop - leftTop).normalized;
-        Vector3 dirNor = (leftTop - RLRB).normalized;
-        Vector3 checkPos = FogOfWarGrid.inst.getGirdByPos(RLRB);
+        Vector3 dirNor = (leftTop - leftBottom).normalized;
+        Vector3 checkPos = FogOfWarGrid.inst.getGirdByPos(leftBottom);
         // Snaps the start corner to the centre of its grid cell, so the samples fall on cell
         // centres.
-        RLRB = FogOfWarGrid.inst.getCenterPos(checkPos.x, checkPos.z);
-        RLRB.y = y;
+        leftBottom = FogOfWarGrid.inst.getCenterPos(checkPos.x, checkPos.z);
+        leftBottom.y = y;
         if (m_obstructedCellPool == null)
         {
             // The pool size is fixed from the first bounds and reused afterwards. A box 3 wide and
@@ -70,7 +70,7 @@ public class ObstractGrid : MonoBehaviour
             for (int x2 = 0; x2 < maxNumObstructedCols; x2++)
             {
                 float dist2 = x2 * FogOfWarGrid.inst.gridSize;
-                Vector3 p = RLRB + dir * dist2 + dirNor * dist1;
+                Vector3 p = leftBottom + dir * dist2 + dirNor * dist1;
                 Vector3 p1 = p + Vector3.up * checkY;
                 Vector3 p2 = p + Vector3.down * checkY;
                 if (Physics.CheckCapsule(p1, p2, FogOfWarGrid.inst.gridSize / 10f, 1 << LayerMask.NameToLayer("Obstract")))
