@@ -41,12 +41,12 @@ namespace Weltelio
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Main:Room:EndGame");
         }
 
-        public void BoostersСollectedInRoomEvent(int amount)
+        public void BoostersCollectedInRoomEvent(int amount)
         {
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Main:Room:EndGame:BoostersCollected", amount);
         }
 
-        public void CheeseСollectedInRoomEvent(int amount)
+        public void CheeseCollectedInRoomEvent(int amount)
         {
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Main:Room:EndGame:CheeseCollected", amount);
         }

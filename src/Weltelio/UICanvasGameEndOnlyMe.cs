@@ -79,8 +79,8 @@ namespace Weltelio
 
             // These events are sent every time SetData is called, so calling it twice counts the
             // match twice in analytics.
-            GameAnalyticsManager.Instance.CheeseСollectedInRoomEvent(amountEatenCheese);             
-            GameAnalyticsManager.Instance.BoostersСollectedInRoomEvent(amountEatenBoosters);
+            GameAnalyticsManager.Instance.CheeseCollectedInRoomEvent(amountEatenCheese);             
+            GameAnalyticsManager.Instance.BoostersCollectedInRoomEvent(amountEatenBoosters);
             // Duration is the local timer, cut to whole seconds.
             GameAnalyticsManager.Instance.DurationGameInRoomEvent((int)GameTimerController.Instance.ElapsedTime);
             GameAnalyticsManager.Instance.MiceKilledInRoomEvent(amountKills);
