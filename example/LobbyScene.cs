@@ -21,7 +21,7 @@ public class LobbyScene
     {
         var scene = new LobbyScene();
         Build.Live<NetworkManager>("NetworkManager", "_onConnected", Build.Event(log, "NetworkManager: connected event"));
-        Build.Live<asd>("SupportLogger");
+        Build.Live<NetworkSupportLogger>("SupportLogger");
 
         var lobby = Build.Object("LobbyManager");
         scene.Vibration = Toggle("Vibration", lobby.transform);

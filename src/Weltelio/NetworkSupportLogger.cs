@@ -5,7 +5,7 @@ namespace Weltelio
     /// <summary>
     /// Subclass of SupportLogger with no added members.
     /// </summary>
-    public class asd : SupportLogger
+    public class NetworkSupportLogger : SupportLogger
     {
     }
 }
