@@ -28,13 +28,12 @@ namespace Weltelio
 				outStream.Write(bytes, 0, 4 * 4);
 			}
 
-			return (short)(4 * 4);
+			return 4 * 4;
 		}
 
 		public static object Deserialize(StreamBuffer inStream, short length)
 		{
-			Color color;
-			color = new Color();
+			Color color = new Color();
 
 			lock (memVector4)
 			{
