@@ -119,7 +119,7 @@ public class Map : MonoBehaviour
         needUpdate = true;
     }
 
-    bool calcViewInThread()
+    void calcViewInThread()
     {
         if (needUpdate)
         {
@@ -128,9 +128,7 @@ public class Map : MonoBehaviour
             state = MapState.none;
             ThreadPool.QueueUserWorkItem(cb, new List<viewerObj>(viewList));
             needUpdate = false;
-            return true;
         }
-        return false;
     }
 
 
